@@ -6,6 +6,7 @@
  * ComPort, and they send keys only while it reports being open.
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
@@ -57,6 +58,123 @@ namespace SM_GPS_Konverter
         /// Knots times this factor give km/h, e.g. 10 kn × 1.852 = 18.52 km/h.
         /// </summary>
         public static double KMHPerKnot = double.Parse("1.852", NmeaCultureInfo);
+
+        private Einstellungen myEinstellungen = new Einstellungen();
+
+        /// <summary>
+        /// The converted logger file's path without its extension.
+        /// </summary>
+        private string KmzFileName = "";
+
+        internal PointPairList GrafList_Hoehe = new PointPairList();
+        internal PointPairList GrafList_Speed = new PointPairList();
+        internal PointPairList GrafList_ENL = new PointPairList();
+        internal int grafIndex_Hoehe = 0;
+        private double Graph_Y_max;
+        private float Graph_X_links;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Converts a logger file: asks for it, writes its points to a CSV file, unless the save
+        /// prompt is cancelled, and draws them.
+        /// </summary>
+        private void btnKonvertieren_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog nmeaOpenFileDialog = new OpenFileDialog();
+            nmeaOpenFileDialog.Filter = "NMEA file (*.nmea;*.txt)|*.nmea;*.txt|All files (*.*)|*.*";
+
+            if (nmeaOpenFileDialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            string nmeaFileName = nmeaOpenFileDialog.FileName;
+            KmzFileName = Path.ChangeExtension(nmeaFileName, null);
+
+            List<Placemark> placemarks = NmeaInterpreter.ReadFile(nmeaFileName);
+            if (placemarks.Count == 0)
+            {
+                MessageBox.Show(this, AppResources.T_keine_SM_nmea_Datei);
+                return;
+            }
+
+            string csvFileName = getCsvSaveFileName();
+            if (csvFileName != "")
+            {
+                writeCsvFile(csvFileName, placemarks);
+            }
+
+            showGraph(placemarks);
+        }
+
+        /// <summary>
+        /// Writes one CSV row per point. BuildCsvFile appends, so an existing file, which the save
+        /// prompt asked to overwrite, is deleted first.
+        /// </summary>
+        internal static void writeCsvFile(string csvFileName, List<Placemark> placemarks)
+        {
+            File.Delete(csvFileName);
+
+            BuildCsvFile csvFile = new BuildCsvFile(csvFileName, ";");
+            csvFile.First = true;
+
+            foreach (Placemark p in placemarks)
+            {
+                string[] position = p.Coordinates.Split(',');
+                csvFile.WriteCsvLine(p.Time, p.Speed, p.Height, position[BREITE], position[LAENGE], p.Bearing, p.GPS1words, p.GPS2words, p.Mlinkwords, p.Unilogwords, p.AnzahlSatelliten, p.Fix, p.Geoid, p.Mode2, p.HDOP, p.VDOP, p.PDOP);
+            }
+            csvFile.Flush();
+        }
+
+        /// <summary>
+        /// Fills the three chart lists against the point index (height above the first point,
+        /// km/h and the GPS2 ENL word) and draws the chosen one.
+        /// </summary>
+        internal void showGraph(List<Placemark> placemarks)
+        {
+            GrafList_Hoehe = new PointPairList();
+            GrafList_Speed = new PointPairList();
+            GrafList_ENL = new PointPairList();
+
+            double startHeight = 0;
+
+            for (int i = 0; i < placemarks.Count; i++)
+            {
+                double height, speed, enl = 0;
+                double.TryParse(placemarks[i].Height, NumberStyles.Float, NmeaCultureInfo, out height);
+                if (i == 0)
+                {
+                    startHeight = height;
+                }
+                double.TryParse(placemarks[i].Speed.Replace(',', '.'), NumberStyles.Float, NmeaCultureInfo, out speed);
+                if (placemarks[i].GPS2words != null)
+                {
+                    double.TryParse(placemarks[i].GPS2words[4].Split(' ')[0], NumberStyles.Float, NmeaCultureInfo, out enl);
+                }
+
+                GrafList_Hoehe.Add(i, height - startHeight);
+                GrafList_Speed.Add(i, speed);
+                GrafList_ENL.Add(i, enl);
+            }
+
+            grafIndex_Hoehe = placemarks.Count;
+            radioButton_Speed_Graph_CheckedChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Lines the range bar up with the chart's plot area, one step per point.
+        /// </summary>
+        private void setRangebarX()
+        {
+            trackBarRange.Left = zg1.Left + (int)Graph_X_links;
+            trackBarRange.Width = (int)zg1.GraphPane.Chart.Rect.Right - (int)Graph_X_links;
+            trackBarRange.Minimum = 0;
+            trackBarRange.Maximum = grafIndex_Hoehe;
+        }
 
         /// <summary>
         /// Asks for a CSV target, proposing the file-name part of KmzFileName in the last export

@@ -27,6 +27,10 @@ namespace SM_GPS_Konverter
         private double hDOP;
         private double distance;
         private int fix;
+        private double geoid;
+        private int mode2;
+        private double vDOP;
+        private double pDOP;
 
         /// <summary>
         /// Satellite count, HDOP, distance and the unit of the extra value keep their type
@@ -156,6 +160,26 @@ namespace SM_GPS_Konverter
         {
             get { return fix; }
             set { fix = value; }
+        }
+        public double Geoid
+        {
+            get { return geoid; }
+            set { geoid = value; }
+        }
+        public int Mode2
+        {
+            get { return mode2; }
+            set { mode2 = value; }
+        }
+        public double VDOP
+        {
+            get { return vDOP; }
+            set { vDOP = value; }
+        }
+        public double PDOP
+        {
+            get { return pDOP; }
+            set { pDOP = value; }
         }
 
         /// <summary>
