@@ -200,7 +200,7 @@ namespace SM_GPS_Konverter
 
             if (csvSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                myEinstellungen.ExportDir = csvSaveFileDialog.FileName;
+                myEinstellungen.ExportDir = Path.GetDirectoryName(csvSaveFileDialog.FileName);
                 return csvSaveFileDialog.FileName;
             }
 
