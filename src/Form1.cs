@@ -89,10 +89,12 @@ namespace SM_GPS_Konverter
 
             if (nmeaOpenFileDialog.ShowDialog() != DialogResult.OK)
             {
+                nmeaOpenFileDialog.Dispose();
                 return;
             }
 
             string nmeaFileName = nmeaOpenFileDialog.FileName;
+            nmeaOpenFileDialog.Dispose();
             KmzFileName = Path.ChangeExtension(nmeaFileName, null);
 
             List<Placemark> placemarks = NmeaInterpreter.ReadFile(nmeaFileName);
@@ -201,7 +203,9 @@ namespace SM_GPS_Konverter
             if (csvSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 myEinstellungen.ExportDir = Path.GetDirectoryName(csvSaveFileDialog.FileName);
-                return csvSaveFileDialog.FileName;
+                string csvFileName = csvSaveFileDialog.FileName;
+                csvSaveFileDialog.Dispose();
+                return csvFileName;
             }
 
             csvSaveFileDialog.Dispose();
@@ -287,6 +291,7 @@ namespace SM_GPS_Konverter
             Graphics g = zgc.CreateGraphics();
 
             Graph_X_links = myPane.YAxis.CalcSpace(g, myPane, myPane.CalcScaleFactor(), out ComponentHeight);
+            g.Dispose();
         }
 
         /// <summary>
@@ -353,8 +358,16 @@ namespace SM_GPS_Konverter
 
             Cursor.Current = Cursors.Default;
 
-            textBoxComMessage.Text = "Comport geöffnet";
-            richTextBox_Hinweis_Stromversorgung.Visible = false;
+            if (comportbezeichung != "")
+            {
+                textBoxComMessage.Text = "Comport geöffnet";
+                richTextBox_Hinweis_Stromversorgung.Visible = false;
+            }
+            else
+            {
+                textBoxComMessage.Text = "Comport Fehler";
+                richTextBox_Hinweis_Stromversorgung.Visible = true;
+            }
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace SM_GPS_Konverter
             double special1;
             double special2;
 
-            double.TryParse(this.special, NumberStyles.Any, NmeaInterpreter.NmeaCultureInfo, out special1);
+            double.TryParse(this.special, NumberStyles.Float, NmeaInterpreter.NmeaCultureInfo, out special1);
             double.TryParse(special, NumberStyles.Float, NmeaInterpreter.NmeaCultureInfo, out special2);
 
             if (special1 > special2)
