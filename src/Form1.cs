@@ -354,12 +354,6 @@ namespace SM_GPS_Konverter
             if (comportbezeichung != "")
             {
                 comboBoxCOMPort.Text = comportbezeichung;
-            }
-
-            Cursor.Current = Cursors.Default;
-
-            if (comportbezeichung != "")
-            {
                 textBoxComMessage.Text = "Comport geöffnet";
                 richTextBox_Hinweis_Stromversorgung.Visible = false;
             }
@@ -368,6 +362,8 @@ namespace SM_GPS_Konverter
                 textBoxComMessage.Text = "Comport Fehler";
                 richTextBox_Hinweis_Stromversorgung.Visible = true;
             }
+
+            Cursor.Current = Cursors.Default;
         }
 
         /// <summary>
