@@ -15,7 +15,7 @@ namespace SM_GPS_Konverter
 
         private void InitializeComponent()
         {
-            this.TabPageKonverter = new System.Windows.Forms.TabControl();
+            this.tabControl = new System.Windows.Forms.TabControl();
             this.tabPageKonverter = new System.Windows.Forms.TabPage();
             this.zg1 = new ZedGraph.ZedGraphControl();
             this.trackBarRange = new System.Windows.Forms.TrackBar();
@@ -29,27 +29,27 @@ namespace SM_GPS_Konverter
             this.btnOpenPort = new System.Windows.Forms.Button();
             this.btnClosePort = new System.Windows.Forms.Button();
             this.textBoxComMessage = new System.Windows.Forms.TextBox();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.textBoxDisplay = new System.Windows.Forms.TextBox();
             this.richTextBox_Hinweis_Stromversorgung = new System.Windows.Forms.RichTextBox();
             this.btnPlus = new System.Windows.Forms.Button();
             this.btnMinus = new System.Windows.Forms.Button();
             this.btnEnt = new System.Windows.Forms.Button();
             this.btnEsc = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
-            this.TabPageKonverter.SuspendLayout();
+            this.btnBeenden = new System.Windows.Forms.Button();
+            this.tabControl.SuspendLayout();
             this.tabPageKonverter.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.trackBarRange)).BeginInit();
             this.tabPageCOM.SuspendLayout();
             this.SuspendLayout();
             // 
-            // TabPageKonverter
+            // tabControl
             // 
-            this.TabPageKonverter.Controls.Add(this.tabPageKonverter);
-            this.TabPageKonverter.Controls.Add(this.tabPageCOM);
-            this.TabPageKonverter.Location = new System.Drawing.Point(12, 12);
-            this.TabPageKonverter.Name = "TabPageKonverter";
-            this.TabPageKonverter.SelectedIndex = 0;
-            this.TabPageKonverter.Size = new System.Drawing.Size(760, 500);
+            this.tabControl.Controls.Add(this.tabPageKonverter);
+            this.tabControl.Controls.Add(this.tabPageCOM);
+            this.tabControl.Location = new System.Drawing.Point(12, 12);
+            this.tabControl.Name = "tabControl";
+            this.tabControl.SelectedIndex = 0;
+            this.tabControl.Size = new System.Drawing.Size(760, 500);
             // 
             // tabPageKonverter
             // 
@@ -114,7 +114,7 @@ namespace SM_GPS_Konverter
             this.tabPageCOM.Controls.Add(this.btnOpenPort);
             this.tabPageCOM.Controls.Add(this.btnClosePort);
             this.tabPageCOM.Controls.Add(this.textBoxComMessage);
-            this.tabPageCOM.Controls.Add(this.textBox1);
+            this.tabPageCOM.Controls.Add(this.textBoxDisplay);
             this.tabPageCOM.Controls.Add(this.richTextBox_Hinweis_Stromversorgung);
             this.tabPageCOM.Controls.Add(this.btnPlus);
             this.tabPageCOM.Controls.Add(this.btnMinus);
@@ -160,14 +160,14 @@ namespace SM_GPS_Konverter
             this.textBoxComMessage.ReadOnly = true;
             this.textBoxComMessage.Size = new System.Drawing.Size(258, 24);
             // 
-            // textBox1
+            // textBoxDisplay
             // 
-            this.textBox1.Location = new System.Drawing.Point(6, 46);
-            this.textBox1.Multiline = true;
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textBox1.Size = new System.Drawing.Size(520, 340);
+            this.textBoxDisplay.Location = new System.Drawing.Point(6, 46);
+            this.textBoxDisplay.Multiline = true;
+            this.textBoxDisplay.Name = "textBoxDisplay";
+            this.textBoxDisplay.ReadOnly = true;
+            this.textBoxDisplay.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.textBoxDisplay.Size = new System.Drawing.Size(520, 340);
             // 
             // richTextBox_Hinweis_Stromversorgung
             // 
@@ -209,22 +209,22 @@ namespace SM_GPS_Konverter
             this.btnEsc.Text = "Esc";
             this.btnEsc.Click += new System.EventHandler(this.btnEsc_Click);
             // 
-            // button2
+            // btnBeenden
             // 
-            this.button2.Location = new System.Drawing.Point(672, 520);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(100, 30);
-            this.button2.Text = "Beenden";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btnBeenden.Location = new System.Drawing.Point(672, 520);
+            this.btnBeenden.Name = "btnBeenden";
+            this.btnBeenden.Size = new System.Drawing.Size(100, 30);
+            this.btnBeenden.Text = "Beenden";
+            this.btnBeenden.Click += new System.EventHandler(this.btnBeenden_Click);
             // 
             // Form1
             // 
             this.ClientSize = new System.Drawing.Size(784, 562);
-            this.Controls.Add(this.TabPageKonverter);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.tabControl);
+            this.Controls.Add(this.btnBeenden);
             this.Name = "Form1";
             this.Text = "SM GPS Konverter";
-            this.TabPageKonverter.ResumeLayout(false);
+            this.tabControl.ResumeLayout(false);
             this.tabPageKonverter.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.trackBarRange)).EndInit();
             this.tabPageCOM.ResumeLayout(false);
@@ -232,7 +232,7 @@ namespace SM_GPS_Konverter
             this.ResumeLayout(false);
         }
 
-        internal System.Windows.Forms.TabControl TabPageKonverter;
+        internal System.Windows.Forms.TabControl tabControl;
         private System.Windows.Forms.TabPage tabPageKonverter;
         private ZedGraph.ZedGraphControl zg1;
         private System.Windows.Forms.TrackBar trackBarRange;
@@ -246,12 +246,12 @@ namespace SM_GPS_Konverter
         internal System.Windows.Forms.Button btnOpenPort;
         internal System.Windows.Forms.Button btnClosePort;
         internal System.Windows.Forms.TextBox textBoxComMessage;
-        internal System.Windows.Forms.TextBox textBox1;
+        internal System.Windows.Forms.TextBox textBoxDisplay;
         private System.Windows.Forms.RichTextBox richTextBox_Hinweis_Stromversorgung;
         internal System.Windows.Forms.Button btnPlus;
         internal System.Windows.Forms.Button btnMinus;
         internal System.Windows.Forms.Button btnEnt;
         internal System.Windows.Forms.Button btnEsc;
-        internal System.Windows.Forms.Button button2;
+        internal System.Windows.Forms.Button btnBeenden;
     }
 }

@@ -309,7 +309,7 @@ namespace SM_GPS_Konverter
 
         private void btnOpenPort_Click(object sender, EventArgs e)
         {
-            ComPort.DisplayWindow = textBox1;
+            ComPort.DisplayWindow = textBoxDisplay;
 
             // On failure the text box is cleared and the power-supply hint is shown; on success
             // the hint is hidden.
@@ -320,7 +320,7 @@ namespace SM_GPS_Konverter
             }
             else
             {
-                textBox1.Text = "";
+                textBoxDisplay.Text = "";
                 textBoxComMessage.Text = "Comport Fehler";
                 richTextBox_Hinweis_Stromversorgung.Visible = true;
             }
@@ -337,23 +337,23 @@ namespace SM_GPS_Konverter
 
             textBoxComMessage.Text = "Comport geschlossen";
             richTextBox_Hinweis_Stromversorgung.Visible = true;
-            textBox1.Text = "";
+            textBoxDisplay.Text = "";
         }
 
         private void btnListPorts_Click(object sender, EventArgs e)
         {
-            string comportbezeichung;
+            string comportbezeichnung;
 
-            ComPort.DisplayWindow = textBox1;
+            ComPort.DisplayWindow = textBoxDisplay;
 
             textBoxComMessage.Text = "suche GPS-Logger";
             Cursor.Current = Cursors.WaitCursor;
 
-            comportbezeichung = ComPort.searchPort(this);
+            comportbezeichnung = ComPort.searchPort(this);
             // An empty result from searchPort leaves the combo box text unchanged.
-            if (comportbezeichung != "")
+            if (comportbezeichnung != "")
             {
-                comboBoxCOMPort.Text = comportbezeichung;
+                comboBoxCOMPort.Text = comportbezeichnung;
                 textBoxComMessage.Text = "Comport geöffnet";
                 richTextBox_Hinweis_Stromversorgung.Visible = false;
             }
@@ -403,7 +403,7 @@ namespace SM_GPS_Konverter
             }
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnBeenden_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
@@ -416,7 +416,7 @@ namespace SM_GPS_Konverter
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (TabPageKonverter.SelectedTab == tabPageCOM)
+            if (tabControl.SelectedTab == tabPageCOM)
             {
                 switch (keyData)
                 {

@@ -45,19 +45,19 @@ namespace SM_GPS_Konverter.Tests
             {
                 Form1 form = new Form1();
                 form.Show();
-                form.TabPageKonverter.SelectedTab = form.tabPageCOM;
+                form.tabControl.SelectedTab = form.tabPageCOM;
                 form.comboBoxCOMPort.Text = PortName;
 
                 form.btnOpenPort.PerformClick();
                 Assert.Equal("Comport geöffnet", form.textBoxComMessage.Text);
                 form.btnPlus.PerformClick();
-                Assert.True(Ui.WaitFor(() => form.textBox1.Text == "Sprache: Deutsch\r\n"), form.textBox1.Text);
+                Assert.True(Ui.WaitFor(() => form.textBoxDisplay.Text == "Sprache: Deutsch\r\n"), form.textBoxDisplay.Text);
                 form.btnEnt.PerformClick();
-                Assert.True(Ui.WaitFor(() => form.textBox1.Text.EndsWith("Sprache: Englisch\r\n")), form.textBox1.Text);
+                Assert.True(Ui.WaitFor(() => form.textBoxDisplay.Text.EndsWith("Sprache: Englisch\r\n")), form.textBoxDisplay.Text);
 
                 form.btnClosePort.PerformClick();
                 Assert.False(ComPort.isOpen);
-                Assert.Equal("", form.textBox1.Text);
+                Assert.Equal("", form.textBoxDisplay.Text);
                 form.Close();
             });
         }
@@ -76,13 +76,13 @@ namespace SM_GPS_Konverter.Tests
             {
                 Form1 form = new Form1();
                 form.Show();
-                form.TabPageKonverter.SelectedTab = form.tabPageCOM;
+                form.tabControl.SelectedTab = form.tabPageCOM;
                 Assert.Contains(PortName, SerialPort.GetPortNames());
 
                 form.btnListPorts.PerformClick();
                 Assert.Equal(PortName, form.comboBoxCOMPort.Text);
                 Assert.True(ComPort.isOpen);
-                Assert.True(Ui.WaitFor(() => form.textBox1.Text == "Logintervall: 1 s\r\n"), form.textBox1.Text);
+                Assert.True(Ui.WaitFor(() => form.textBoxDisplay.Text == "Logintervall: 1 s\r\n"), form.textBoxDisplay.Text);
                 form.Close();
             });
         }

@@ -18,8 +18,8 @@ namespace SM_GPS_Konverter.Tests
                 {
                     Application.Idle -= clickExit;
                     Form1 shown = (Form1)Application.OpenForms[0];
-                    tabs = shown.TabPageKonverter.TabPages.Cast<TabPage>().Select(tab => tab.Text).ToArray();
-                    shown.button2.PerformClick();
+                    tabs = shown.tabControl.TabPages.Cast<TabPage>().Select(tab => tab.Text).ToArray();
+                    shown.btnBeenden.PerformClick();
                 };
                 Application.Idle += clickExit;
 
