@@ -188,12 +188,12 @@ namespace SM_GPS_Konverter
                     // indices 26 to 28.
                     if (unilogwords.Length > 10)
                     {
-                        int one, two, three;
+                        int unitA1, unitA2, unitA3;
 
-                        int.TryParse(unilogwords[26], out one);
-                        int.TryParse(unilogwords[27], out two);
-                        int.TryParse(unilogwords[28], out three);
-                        csvheader = csvheader + CSVKOPFUL2[Form1.Sprache] + "UL2 A1 [" + Axul2[one] + "];UL2 A2 [" + Axul2[two] + "];UL2 A3 [" + Axul2[three] + "];";
+                        int.TryParse(unilogwords[26], out unitA1);
+                        int.TryParse(unilogwords[27], out unitA2);
+                        int.TryParse(unilogwords[28], out unitA3);
+                        csvheader = csvheader + CSVKOPFUL2[Form1.Sprache] + "UL2 A1 [" + Axul2[unitA1] + "];UL2 A2 [" + Axul2[unitA2] + "];UL2 A3 [" + Axul2[unitA3] + "];";
                         csvheader += CSVKOPFUL3[Form1.Sprache];
                     }
                     else
